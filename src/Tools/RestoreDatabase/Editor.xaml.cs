@@ -24,7 +24,7 @@ namespace MS_SQL_Tools.Tools.RestoreDatabase
 			if (openFileDlg.ShowDialog() == true)
 			{
 				buttonEdit1.EditValue = openFileDlg.FileName;
-				// Setting EditValue in code does not push it to the FileName binding, so the
+				// Setting EditValue in code does not push it to the BackupFile binding, so the
 				// source is updated explicitly.
 				buttonEdit1.GetBindingExpression(BaseEdit.EditValueProperty).UpdateSource();
 			}
