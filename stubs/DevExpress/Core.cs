@@ -1,5 +1,6 @@
-// Stand-in for the DevExpress theme settings, which no registry here serves: the values are kept,
-// and the stand-in controls draw with the stock WPF look whatever the theme.
+// Stand-in for the DevExpress theme settings and MVVM command, which no registry here serves: the
+// theme values are only kept, as the stand-in controls draw with the stock WPF look, and
+// DelegateCommand runs its action.
 using System.Windows.Input;
 using System;
 
