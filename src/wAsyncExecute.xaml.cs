@@ -87,5 +87,16 @@ namespace MS_SQL_Tools
             // closes the window.
             command.Cancel();
         }
+
+        private void Window_Closing(object sender, CancelEventArgs e)
+        {
+            // Only the completion callback, which sets DialogResult, closes the window. The close
+            // button cancels the command as Cancel does.
+            if (DialogResult == null)
+            {
+                command.Cancel();
+                e.Cancel = true;
+            }
+        }
     }
 }

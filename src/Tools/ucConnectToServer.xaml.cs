@@ -25,16 +25,18 @@ namespace MS_SQL_Tools.Tools
 				// exception is swallowed and only network servers appear.
 				try
 				{
-					Process process = new System.Diagnostics.Process();
-					process.StartInfo.FileName = @"SqlLocalDB.exe";
-					process.StartInfo.CreateNoWindow = true;
-					process.StartInfo.Arguments = @"i";
-					process.StartInfo.UseShellExecute = false;
-					process.StartInfo.RedirectStandardOutput = true;
-					process.StartInfo.RedirectStandardError = true;
-					process.Start();
-					while (!process.StandardOutput.EndOfStream)
-						servers.Add(string.Format(@"(localdb)\{0}", process.StandardOutput.ReadLine()));
+					using (Process process = new System.Diagnostics.Process())
+					{
+						process.StartInfo.FileName = @"SqlLocalDB.exe";
+						process.StartInfo.CreateNoWindow = true;
+						process.StartInfo.Arguments = @"i";
+						process.StartInfo.UseShellExecute = false;
+						process.StartInfo.RedirectStandardOutput = true;
+						process.StartInfo.RedirectStandardError = true;
+						process.Start();
+						while (!process.StandardOutput.EndOfStream)
+							servers.Add(string.Format(@"(localdb)\{0}", process.StandardOutput.ReadLine()));
+					}
 				}
 				catch { }
 				foreach (DataRow row in results.Rows)

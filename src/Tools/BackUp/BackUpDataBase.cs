@@ -47,9 +47,7 @@ namespace MS_SQL_Tools.Tools.BackUp
         
         public override void Execute()
         {
-            // Only an empty name is rejected here; a null name passes and is sent as an empty
-            // string.
-            if (DataBase == String.Empty)
+            if (String.IsNullOrEmpty(DataBase))
             {
                 MessageBox.Show(Application.Current.MainWindow, "Database is not selected!", Application.ResourceAssembly.GetName().Name, MessageBoxButton.OK, MessageBoxImage.Hand);
                 return;

@@ -96,9 +96,9 @@ namespace MS_SQL_Tools.Tools.DataBaseTasks.BackupSchedule
             {
                 if (ScheduleTaskEditor.Execute(task, dataSource.GetDataBases()) == true)
                 {
-                    // Only new tasks are checked here. An edit that renames a task onto an
-                    // existing name is not asked about.
-                    if (isNew && dataSource.Tasks.Any(t => t.Name.Equals(task.Name)))
+                    // New and renamed tasks are checked here, since registering under an
+                    // existing name replaces that task.
+                    if ((isNew || !original.Name.Equals(task.Name, StringComparison.OrdinalIgnoreCase)) && dataSource.Tasks.Any(t => t.Name.Equals(task.Name)))
                     {
                         MessageBoxResult res = MessageBox.Show("Task with same name already exist. Do you want to replace it?", "Backup scheduler", MessageBoxButton.YesNoCancel);
                         if (res == MessageBoxResult.No) continue;
@@ -122,6 +122,10 @@ namespace MS_SQL_Tools.Tools.DataBaseTasks.BackupSchedule
 
                         // Register the task in the root folder
                         ts.RootFolder.RegisterTaskDefinition(task.Name, td);
+                        // A renamed task is deleted under its old name, which the scheduler
+                        // compares without case.
+                        if (original != null && !original.Name.Equals(task.Name, StringComparison.OrdinalIgnoreCase))
+                            ts.RootFolder.DeleteTask(original.Name, false);
                     }
                     // For a new task, original is null, and removing it changes nothing.
                     dataSource.Tasks.Remove(original);

@@ -28,7 +28,7 @@ namespace MS_SQL_Tools.Tools.DataBaseTasks.Delete
         }
         public override void Execute()
         {
-            if (DataBase == String.Empty)
+            if (String.IsNullOrEmpty(DataBase))
             {
                 MessageBox.Show(Application.Current.MainWindow, "The database name must be entered!", Application.ResourceAssembly.GetName().Name, MessageBoxButton.OK, MessageBoxImage.Hand);
                 return;

@@ -52,6 +52,8 @@ namespace MS_SQL_Tools.Tools.DataBaseTasks.RestoreDatabase
                 if (BackupFile == value) return;
 
                 backupFile = value;
+                // The set chosen in an earlier file does not belong to this one.
+                RestoreSet = null;
                 using (SqlConnection cn = new SqlConnection(Owner.StringBuilder.ConnectionString))
                 {
                     cn.Open();
@@ -122,16 +124,16 @@ namespace MS_SQL_Tools.Tools.DataBaseTasks.RestoreDatabase
                         using (SqlCommand cm = new SqlCommand("SELECT database_id from sys.databases where name = @name", cn))
                         {
                             cm.Parameters.AddWithValue("@name", DataBase ?? String.Empty);
-                            // ExecuteScalar returns null when no database has this name, and
-                            // ToString then throws. A typed name must therefore already exist on
-                            // the server.
-                            String dbID = cm.ExecuteScalar().ToString();
+                            // ExecuteScalar returns null when no database has this name yet, as
+                            // when restoring to a new one. Id 0 then matches no files, and Restore
+                            // As is left empty.
+                            String dbID = (cm.ExecuteScalar() ?? 0).ToString();
                             // dbID came from the server as a number, so formatting it into the
                             // query does not take in user text.
                             cm.CommandText = String.Format("SELECT physical_name from sys.master_files where database_id = {0} and type_desc = 'Rows'", dbID);
-                            rowFile = cm.ExecuteScalar().ToString();
+                            rowFile = Convert.ToString(cm.ExecuteScalar());
                             cm.CommandText = String.Format("SELECT physical_name from sys.master_files where database_id = {0} and type_desc = 'Log'", dbID);
-                            logFile = cm.ExecuteScalar().ToString();
+                            logFile = Convert.ToString(cm.ExecuteScalar());
                             MatchFiles();
                             FileSets.ResetBindings();
                         }
@@ -156,7 +158,7 @@ namespace MS_SQL_Tools.Tools.DataBaseTasks.RestoreDatabase
         public override void Execute()
          {
 
-            if (DataBase == String.Empty)
+            if (String.IsNullOrEmpty(DataBase))
             {
                 MessageBox.Show(Application.Current.MainWindow, "Database is not selected!", Application.ResourceAssembly.GetName().Name, MessageBoxButton.OK, MessageBoxImage.Hand);
                 return;
