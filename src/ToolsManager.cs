@@ -19,9 +19,9 @@ namespace MS_SQL_Tools
 		{
 			Tools = new List<CustomTool>();
 			foreach (Type type in CustomTool.Tools)
-				Tools.Add(Activator.CreateInstance(type, new object[] {this}) as CustomTool);
+				Tools.Add(Activator.CreateInstance(type, this) as CustomTool);
 			// Orders tools by group position in Groups, then by display name within a group.
-			Tools.Sort(new Comparison<CustomTool>(Comparison));
+			Tools.Sort(Comparison);
 			// Starts on the connection tool; the field is set directly, so CanExecuteChanged is
 			// not raised here.
 			currentTool = Tools.FirstOrDefault(t => t is ConnectToServer);
