@@ -21,7 +21,7 @@ namespace MS_SQL_Tools.Tools
 			: base(aOwner)
 		{
         }
-		public override string GroupName { get { return CustomTool.Groups[0]; } }
+		public override string GroupName { get { return CustomTool.Groups[(int)ToolsGroup.tgServer]; } }
 		public override string ImageSource { get { return "/MS-SQL-Tools;component/Images/Connection.png"; } }
 		public override string ToString()
 		{ 
