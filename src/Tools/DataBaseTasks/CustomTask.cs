@@ -41,17 +41,15 @@ namespace MS_SQL_Tools.Tools.DataBaseTasks
             {
                 using (SqlConnection cn = new SqlConnection(Owner.StringBuilder.ConnectionString))
                 {
-                    DataTable aTable;
                     cn.Open();
-                    aTable = cn.GetSchema("Databases");
+                    DataTable aTable = cn.GetSchema("Databases");
                     foreach (DataRow row in aTable.Rows)
                     {
                         // Rows with dbid 1 to 4 are skipped, so those databases never appear in
                         // the editors' lists.
                         if (row.Field<Int16>("dbid") > 4)
                         {
-                            string name = row.Field<String>("database_name");
-                            result.Add(name);
+                            result.Add(row.Field<String>("database_name"));
                         }
                     }
                 }

@@ -29,7 +29,7 @@ namespace MS_SQL_Tools.Tools.DataBaseTasks.RestoreDatabase
         {
             aDestination.Clear();
 
-            using (SqlCommand cm = new SqlCommand(String.Format("RESTORE FILELISTONLY FROM DISK = @backupFile WITH FILE = {0}", aFileNumber.ToString()), aConnection))
+            using (SqlCommand cm = new SqlCommand(String.Format("RESTORE FILELISTONLY FROM DISK = @backupFile WITH FILE = {0}", aFileNumber), aConnection))
             {
                 cm.Parameters.AddWithValue("@backupFile", aBackupFile ?? String.Empty);
                 using (IDataReader reader = cm.ExecuteReader())
