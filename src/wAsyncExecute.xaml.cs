@@ -13,7 +13,7 @@ namespace MS_SQL_Tools
     {
         public event PropertyChangedEventHandler PropertyChanged;
 
-        private System.Data.SqlClient.SqlCommand command;
+        private SqlCommand command;
         MessageBoxImage MBImage = MessageBoxImage.Asterisk;
         private string MBText;
 

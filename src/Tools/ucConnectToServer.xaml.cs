@@ -25,7 +25,7 @@ namespace MS_SQL_Tools.Tools
 				// exception is swallowed and only network servers appear.
 				try
 				{
-					using (Process process = new System.Diagnostics.Process())
+					using (Process process = new Process())
 					{
 						process.StartInfo.FileName = @"SqlLocalDB.exe";
 						process.StartInfo.CreateNoWindow = true;

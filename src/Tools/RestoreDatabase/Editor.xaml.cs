@@ -4,7 +4,6 @@ using MS_SQL_Tools.Tools.DataBaseTasks.RestoreDatabase;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
-using static MS_SQL_Tools.Tools.DataBaseTasks.RestoreDatabase.RestoreDataBase;
 using TableView = DevExpress.Xpf.Grid.TableView;
 
 namespace MS_SQL_Tools.Tools.RestoreDatabase
