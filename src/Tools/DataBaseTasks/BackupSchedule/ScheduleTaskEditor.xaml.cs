@@ -30,7 +30,7 @@ namespace MS_SQL_Tools.Tools.DataBaseTasks.BackupSchedule
             return editor.ShowDialog();
         }
 
-        private void Button_Click(object sender, RoutedEventArgs e)
+        private void Browse_Click(object sender, RoutedEventArgs e)
         {
             using (System.Windows.Forms.FolderBrowserDialog dialog = new System.Windows.Forms.FolderBrowserDialog())
             {
@@ -52,7 +52,7 @@ namespace MS_SQL_Tools.Tools.DataBaseTasks.BackupSchedule
         /// OK closes the dialog only when the name, database and an existing folder are set and the
         /// interval is positive. The folder is checked on this machine.
         /// </summary>
-        private void Button_Click_1(object sender, RoutedEventArgs e)
+        private void OK_Click(object sender, RoutedEventArgs e)
         {
             if (string.IsNullOrEmpty(this.Task.Name))
             {
@@ -84,7 +84,7 @@ namespace MS_SQL_Tools.Tools.DataBaseTasks.BackupSchedule
             this.DialogResult = true;
         }
 
-        private void Button_Click_2(object sender, RoutedEventArgs e)
+        private void Cancel_Click(object sender, RoutedEventArgs e)
         {
             this.DialogResult = false;
         }
